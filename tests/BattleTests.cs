@@ -126,7 +126,9 @@ public class BattleTests : GameTest {
         Assert.Null(Find("Boss5"));
         Assert.Null(Find("Enemy5"));
         Assert.NotNull(Find("Enemy4"));
-        Do("wait 3");
+        Do("wait 2");
+        Assert.True(Find("VictoryText").activeSelf);
+        Do("wait 1");
         Assert.False(Find("VictoryText").activeSelf);
     }
 }
