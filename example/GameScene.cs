@@ -61,7 +61,7 @@ public class GameScene {
         boltBox.isTrigger = true;
 
         PlayermovementScript movement = player.AddComponent<PlayermovementScript>();
-        movement.encounterThreshold = 996;
+        movement.encounterThreshold = 997;
         movement.enemyGameObjects = new List<GameObject> { ambushEnemies[0] };
         movement.enemyGameObjects.AddRange(ambushEnemies);
         player.AddComponent<HealthSystem>().maxHealth = 100;
