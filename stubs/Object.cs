@@ -71,8 +71,9 @@ namespace UnityEngine {
 
         public static T FindObjectOfType<T>() where T : Object {
             foreach (GameObject gameObject in FrameLoop.objects) {
-                if (gameObject.activeInHierarchy && gameObject.GetComponent<T>() != null) {
-                    return gameObject.GetComponent<T>();
+                T found = gameObject.activeInHierarchy ? gameObject.GetComponent<T>() : null;
+                if (found != null) {
+                    return found;
                 }
             }
             return null;
@@ -131,8 +132,9 @@ namespace UnityEngine {
                 return GetComponent<T>();
             }
             foreach (GameObject child in FrameLoop.objects) {
-                if (child.transform.parent == transform && child.GetComponentInChildren<T>() != null) {
-                    return child.GetComponentInChildren<T>();
+                T found = child.transform.parent == transform ? child.GetComponentInChildren<T>() : default;
+                if (found != null) {
+                    return found;
                 }
             }
             return default;
