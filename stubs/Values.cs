@@ -125,7 +125,7 @@ namespace UnityEngine {
         static string file;
 
         static PlayerPrefs() {
-            path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "turn-based-rpg", "PlayerPrefs.txt");
+            path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create), "turn-based-rpg", "PlayerPrefs.txt");
         }
 
         /// <summary>
