@@ -42,6 +42,11 @@ public class NormalEnemyTurn : MonoBehaviour
     }
     IEnumerator ActualTurn1()
     {
+        // A defeated enemy skips its turn, as in areas 2 to 5.
+        if (gameObject.GetComponent<HealthSystem>().currentHealth <= 0)
+        {
+            yield break;
+        }
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         // The battle buttons are disabled while the enemy acts, so the player cannot take a turn
         // mid-attack. They are re-enabled only after the damage is applied.

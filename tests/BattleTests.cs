@@ -78,10 +78,15 @@ public class BattleTests : GameTest {
     public void ABattleOnContactWonWithTheSwordPaysGoldAndXpAndLevelsUp() {
         StartBattle(false);
         player.GetComponent<XPSystem>().currentXP = 60;
-        for (int swing = 0; swing < 4; swing++) {
+        for (int swing = 0; swing < 3; swing++) {
             Do("click Attack");
             Do("wait 1.3");
         }
+        Do("click Attack");
+        Do("wait 0.6");
+        float healthAtKill = player.GetComponent<HealthSystem>().currentHealth;
+        Do("wait 0.7");
+        Assert.Equal(healthAtKill, player.GetComponent<HealthSystem>().currentHealth);
         Assert.Equal(10, player.GetComponent<GoldSystem>().currentGold);
         Assert.Equal(110, player.GetComponent<XPSystem>().currentXP);
         Assert.Equal(2, player.GetComponent<XPSystem>().currentLVL);
