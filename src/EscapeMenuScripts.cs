@@ -20,15 +20,15 @@ public class EscapeMenuScripts : MonoBehaviour {
     //define variables
     void Update() {
         // Element 2 is the health potion button: disabled at full health (maxHealth plus
-        // maxPlayerHealth) or with no potions.
-        if (GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().currentHealth == GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().maxHealth + GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().maxPlayerHealth || GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().healthPotions == 0) {
+        // maxPlayerHealth), with no potions, or while a save or load slot is chosen.
+        if (GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().currentHealth == GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().maxHealth + GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().maxPlayerHealth || GameObject.FindGameObjectWithTag("Player").GetComponent<HealthSystem>().healthPotions == 0 || saveElements.active || loadElements.active) {
             menuElements[2].GetComponent<Button>().interactable = false;
         }
         else {
             menuElements[2].GetComponent<Button>().interactable = true;
         }
-        // Element 5 is the mana potion button, under the same full or empty rule.
-        if (GameObject.FindGameObjectWithTag("Player").GetComponent<BattleSystem>().currentMana == GameObject.FindGameObjectWithTag("Player").GetComponent<BattleSystem>().maxMana || GameObject.FindGameObjectWithTag("Player").GetComponent<BattleSystem>().manaPotions == 0) {
+        // Element 5 is the mana potion button, under the same rules.
+        if (GameObject.FindGameObjectWithTag("Player").GetComponent<BattleSystem>().currentMana == GameObject.FindGameObjectWithTag("Player").GetComponent<BattleSystem>().maxMana || GameObject.FindGameObjectWithTag("Player").GetComponent<BattleSystem>().manaPotions == 0 || saveElements.active || loadElements.active) {
             menuElements[5].GetComponent<Button>().interactable = false;
         }
         else {
