@@ -42,6 +42,7 @@ public class BattleSystem : MonoBehaviour {
     public GameObject MagicBolt;
     public GameObject MagicBoltButton;
     public GameObject currentEnemy;
+    Vector3 enemyPosition;
     public int currentMana;
     public int magicDamageMultiplier;
 
@@ -133,6 +134,8 @@ public class BattleSystem : MonoBehaviour {
         BattleCanvas.gameObject.SetActive(true);
         // Puts the player at a fixed offset from the enemy so both stand in the battle frame.
         gameObject.transform.position = currentEnemy.transform.position + offset;
+        // Kept so that PlayerDeath can put a surviving enemy back before it is lifted again.
+        enemyPosition = currentEnemy.transform.position;
         // Every enemy that starts a battle needs a NormalEnemyTurn to read its area from.
         if (currentEnemy.GetComponent<NormalEnemyTurn>().enemyArea == 2) {
             // Subtracting a negative y moves the enemy up; each area lifts its sprite by its own
@@ -178,11 +181,12 @@ public class BattleSystem : MonoBehaviour {
     }
 
     /// <summary>
-    /// Restores the enemy to full health, sends the player to the origin with half of maxHealth,
-    /// then ends the battle.
+    /// Restores the enemy to full health and its place, sends the player to the origin with half of
+    /// maxHealth, then ends the battle.
     /// </summary>
     public void PlayerDeath() {
         currentEnemy.GetComponent<HealthSystem>().currentHealth = currentEnemy.GetComponent<HealthSystem>().maxHealth;
+        currentEnemy.transform.position = enemyPosition;
         gameObject.transform.position = new Vector3(0, 0);
         // Uses maxHealth alone, without maxPlayerHealth, so the player returns with less than half
         // of the full bar.
