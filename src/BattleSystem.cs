@@ -178,6 +178,7 @@ public class BattleSystem : MonoBehaviour {
         PlayerHealthBar.SetActive(false);
         PlayerManaBar.SetActive(false);
         EnemyHealthBar.SetActive(false);
+        BossHealthBar.SetActive(false);
     }
 
     /// <summary>
